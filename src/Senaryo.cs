@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class Senaryo : MonoBehaviour {
+	
+	public Animation senaryoAnim;
+	public GameObject senaryoObj;
+	public GameObject loadingObj;
+	public UILabel nextLabel;
+	public GameObject [] senaryo;
+	public AudioClip kagit1;
+	public AudioClip kagit2;
+	private int currentSenaryo = 0;
+	private Localization Lang;
+
+	private void Start() {
+		PlayerPrefs.SetInt("Senaryo", 0);
+		if (Lang == null) {
+			Lang = Localization.instance;
+		}
+        if( PlayerPrefs.GetInt("Senaryo", 0)  == 1) {
+			loadingObj.SetActive(true);
+			Application.LoadLevelAsync("Harita");
+		} else {
+			SoundManager.PlayMusic();
+			Invoke("ChangeSenaryo",0.2f);
+		}
+		
+		// Dili Set Et
+		if(Application.systemLanguage == SystemLanguage.Turkish)
+    		Localization.instance.currentLanguage = "Turkish";
+    	else
+    		Localization.instance.currentLanguage = "English";
+	}
+	
+	public void NextSenaryo() {
+		CancelInvoke("NextSenaryo");
+		senaryoAnim.Play("senaryoClose");
+		SoundManager.PlayOneShot(kagit1);
+		Invoke("ChangeSenaryo",1f);
+	}
+	
+	public void ChangeSenaryo() {
+		CancelInvoke("ChangeSenaryo");
+		if(currentSenaryo < senaryo.Length) {
+			currentSenaryo++;
+			if(currentSenaryo == senaryo.Length)
+				nextLabel.text = Lang.Get("StartGame");
+			else
+				nextLabel.text = Lang.Get("NextSenaryo") + " (" + currentSenaryo + "/" +  senaryo.Length + ")";
+			senaryoObj.SetActive(true);
+			for(int i = 0; i < senaryo.Length; i++)
+				senaryo[i].SetActive( currentSenaryo == (i+1) ? true : false );
+			senaryoAnim.Play("senaryoOpen");
+			Invoke("NextSenaryo",20);
+			SoundManager.PlayOneShot(kagit2);
+		} else {
+			PlayerPrefs.SetInt("Senaryo", 1);
+			senaryoObj.SetActive(false);
+			loadingObj.SetActive(true);
+			Application.LoadLevelAsync("Harita");
+		}
+	}
+}
