@@ -682,9 +682,8 @@ public class OyunYoneticisi : MonoBehaviour {
     {
         if (dusmanKaleMevcutDurum >= 0 && kalelerDursunBL == false)
         {
-            // Every hit removes a fixed 10 regardless of gelenSayi, and none while kalelerDursunBL
-            // is set.
-            dusmanKaleMevcutDurum = dusmanKaleMevcutDurum - 10;
+            // Every hit removes the attacker's strength, and none while kalelerDursunBL is set.
+            dusmanKaleMevcutDurum = dusmanKaleMevcutDurum - gelenSayi;
         }
 
         dusKalSagSPR.fillAmount = (float)dusmanKaleMevcutDurum / (float)dusmanKaleTamRakam;

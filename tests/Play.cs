@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,4 +34,14 @@ public abstract class Play
 	protected static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 	protected static bool Played(string clip) { return Engine.soundLog.Any(s => s.StartsWith(clip + " ")); }
 	protected static void NoExceptions() { Assert.Empty(Engine.exceptions); }
+
+	/// <summary>A prefab put into the battle as the game's spawners do, under the holder the victory panel clears.</summary>
+	protected static GameObject Spawn(string prefab, float x, float y = 0, float z = 0)
+	{
+		var g = (GameObject)Object.Instantiate(Resources.Load(prefab), new Vector3(x, y, z), Quaternion.identity);
+		g.transform.parent = GameObject.FindGameObjectWithTag("silinecekAskerTG").transform;
+		return g;
+	}
+
+	protected static OyunYoneticisi Oyun { get { return OyunYoneticisi.Instance; } }
 }
