@@ -383,9 +383,9 @@ public static class Scenes
 		ya["yagmaci"].length = 2; ya.playAutomatically = true;
 		Add<YagmaciYoket>(yagmaci);
 		sp.yagmaciPRF = Obj("yagmaciPRF", sahne, 22, 0, 3);
-		Anim(sp.yagmaciPRF, "yagmaci");
+		Anim(sp.yagmaciPRF, "yagmaci")["yagmaci"].wrapMode = WrapMode.Loop;
 		sp.yagmaciM = Obj("yagmaciM", sahne, 22, 0, 3);
-		Anim(sp.yagmaciM, "yagmaci");
+		Anim(sp.yagmaciM, "yagmaci")["yagmaci"].wrapMode = WrapMode.Loop;
 		oy.cilCilAltin = Obj("cilCilAltin", sahne, 0, 1, 0).transform;
 		Add<CilCilAltin>(oy.cilCilAltin.gameObject);
 		for (int i = 0; i < 4; i++) oy.binaDostKale[i] = Obj("kale0" + (i + 1), sahne, -3, 0, 0, false);
@@ -422,7 +422,7 @@ public static class Scenes
 		Add<Renderer>(gulle).enabled = false;
 		Sphere(gulle, 0.1f, false);
 		var gr = Add<Rigidbody>(gulle);
-		gr.isKinematic = true; gr.mass = 0.7f;
+		gr.isKinematic = true; gr.mass = 0.9f;
 		Add<DusmanGulle>(gulle).gullePatlama = Blast("gullePatlama", templates, 1);
 		topScr.gullePRF = gulle;
 		oy.dusmanTopGO = top;

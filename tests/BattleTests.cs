@@ -4,7 +4,7 @@ using Xunit;
 
 public class BattleTests : Play
 {
-	static readonly (string, int) Played = ("ilkVurus", 1);
+	static readonly (string, int) Returning = ("ilkVurus", 1);
 
 	[Fact]
 	public void FreshSaveSetsUpCityZeroWithTutorialHints()
@@ -38,7 +38,7 @@ public class BattleTests : Play
 	public void SavedRankCityAndWeaponLevelsChangeWhatShows()
 	{
 		Security.userCoin = 5000;
-		Load("sehir5", Played, ("ilkSehirFethedildi", 1), ("rutbeINT", 8), ("HavanAcik", 2), ("IsinlamaAcik", 1), ("OkcuAcik", 2), ("DostKaleAcik", 1));
+		Load("sehir5", Returning, ("ilkSehirFethedildi", 1), ("rutbeINT", 8), ("HavanAcik", 2), ("IsinlamaAcik", 1), ("OkcuAcik", 2), ("DostKaleAcik", 1));
 		Wait(1);
 		Assert.Equal("5,000", Text("altinLBL"));
 		Assert.Equal("Major General", Text("rutbeLBL"));
@@ -60,7 +60,7 @@ public class BattleTests : Play
 	public void OrdersArePaidQueuedUpToTheCapAndBuilt()
 	{
 		Security.userCoin = 1000;
-		Load("sehir0", Played, ("DostKaleAcik", 1));
+		Load("sehir0", Returning, ("DostKaleAcik", 1));
 		Wait(0.1f);
 		for (int i = 0; i < 7; i++) Run("send zAna StartDost01Uret");
 		Assert.Equal(940, Security.userCoin);
@@ -86,6 +86,137 @@ public class BattleTests : Play
 		Security.userCoin = 5;
 		Run("send zAna StartDost01Uret");
 		Assert.Equal(5, Security.userCoin);
+		NoExceptions();
+	}
+}
+
+public class WaveTests : Play
+{
+	static DU_AI[] Enemies(bool savunma) { return Object.FindObjectsOfType<DU_AI>().Where(d => d.DUV == savunma && d.tag == "dusman").ToArray(); }
+
+	[Fact]
+	public void EnemyWavesFollowTheCityTables()
+	{
+		Load("sehir5");
+		Wait(25);
+		Assert.True(Find("yagmaciPRF").animation.IsPlaying("yagmaci"));
+		Wait(21);
+		Assert.Equal(1, Count("ucan"));
+		Wait(15);
+		Assert.Equal(1, Count("dusmanB"));
+		Assert.NotEmpty(Enemies(false));
+		Assert.Equal(2, Enemies(true).Length);
+		Assert.Equal(2, Oyun.duSavunmaHattiListe.Count);
+		Assert.All(GameObject.FindGameObjectsWithTag("dusman").Concat(GameObject.FindGameObjectsWithTag("dusmanB")), g =>
+		{
+			Assert.StartsWith("DUSMAN_", g.name);
+			Assert.Equal("silinecekAskerTG", g.transform.parent.tag);
+		});
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CityZeroSendsOnlyAttackersAndFlyers()
+	{
+		Load("sehir0");
+		Wait(10.1f);
+		var first = Enemies(false).Single();
+		Assert.InRange(first.transform.position.x, 21.5f, 22f);
+		Wait(51);
+		Assert.Equal(1, Count("ucan"));
+		Assert.Equal(0, Count("dusmanB"));
+		Assert.Empty(Enemies(true));
+		Assert.False(Find("yagmaciPRF").animation.isPlaying);
+		NoExceptions();
+	}
+}
+
+public class MeleeTests : Play
+{
+	[Fact]
+	public void SoldierAndEnemyPairFightAtEachOthersRateAndOneDies()
+	{
+		Load("sehir0", ("ilkVurus", 1));
+		Wait(0.1f);
+		var dost = Spawn("DO_01_S", 8).GetComponent<DO_AI>();
+		var dusman = Spawn("DU_01_S", 9.5f).GetComponent<DU_AI>();
+		Wait(0.1f);
+		Assert.Equal(dost.transform, dusman.DostST);
+		Assert.Equal(dusman.transform, dost.DusmanST);
+		Wait(2);
+		float dostCan = dost.savunmaGucu, dusmanCan = dusman.savunmaGucu;
+		Assert.True(dostCan < 25 && dusmanCan < 25);
+		Wait(1);
+		Assert.InRange(dostCan - dost.savunmaGucu, dusman.saldiriGucu - 0.5f, dusman.saldiriGucu + 0.5f);
+		Assert.InRange(dusmanCan - dusman.savunmaGucu, dost.saldiriGucu - 0.5f, dost.saldiriGucu + 0.5f);
+		Wait(5);
+		Assert.True(dusman == null);
+		Assert.True(dost != null && dost.DusmanST == null);
+		Assert.True(Played("dusmanOlme"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CastlesLoseTheStrengthOfWhatReachesThem()
+	{
+		Load("sehir0", ("ilkVurus", 1));
+		Wait(0.1f);
+		var dost = Spawn("DO_01_S", 19.7f);
+		Wait(0.1f);
+		Assert.Equal(25, Oyun.dusmanKaleMevcutDurum);
+		Assert.Equal(25f / 30, Get<UISprite>("dusmanKaleSaglik").fillAmount, 3);
+		Assert.True(dost == null);
+		Assert.Empty(Oyun.dostListe);
+
+		Spawn("DU_01_S", 0.3f);
+		Wait(0.1f);
+		Assert.Equal(26, Oyun.dostKaleMevcutDurum);
+		Spawn("UC_PR_01", -2.9f, 3);
+		Wait(0.1f);
+		Assert.Equal(21, Oyun.dostKaleMevcutDurum);
+		Assert.Equal(21f / 30, Get<UISprite>("dostKaleSaglik").fillAmount, 3);
+		Assert.Equal(0, Count("dusman") + Count("ucan"));
+		NoExceptions();
+	}
+}
+
+public class ArcherTests : Play
+{
+	[Fact]
+	public void ArchersShootEnemiesEnteringTheirWallAndDropThemWhenGone()
+	{
+		Load("sehir0", ("ilkVurus", 1), ("OkcuAcik", 1));
+		Wait(0.1f);
+		var dusman = Spawn("DU_01_S", 13).GetComponent<DU_AI>();
+		Wait(1.5f);
+		Assert.Contains(dusman.transform, Oyun.okcuHedefListe);
+		Wait(1.5f);
+		Assert.True(dusman.savunmaGucu < 25);
+		Assert.True(Played("okVurdu"));
+		Wait(10);
+		Assert.True(dusman == null);
+		Assert.Empty(Oyun.okcuHedefListe);
+		NoExceptions();
+	}
+}
+
+public class CannonTests : Play
+{
+	[Fact]
+	public void CannonFiresAtOurUnitsAndTheShellHurtsByDistance()
+	{
+		Load("sehir1", ("ilkVurus", 1));
+		Wait(0.1f);
+		var savunma = Spawn("DO_02_V", 3).GetComponent<DV_AI>();
+		Wait(20.5f);
+		Assert.Equal("topAtisAnim", Find("dusmanTop").animation.lastPlayed);
+		var gulle = Object.FindObjectsOfType<DusmanGulle>().Single(g => g.GetComponent<Rigidbody>().isKinematic == false);
+		Assert.Contains(gulle.transform, Oyun.okcuHedefListe);
+		Wait(4);
+		Assert.True(gulle == null);
+		Assert.Equal("depremAnim", Oyun.cameraAnim.lastPlayed);
+		Assert.True(Played("bomba"));
+		Assert.InRange(savunma.savunmaGucu, 45, 49.9f);
 		NoExceptions();
 	}
 }

@@ -32,7 +32,7 @@ public abstract class Play
 	protected static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
 	protected static string Text(string name) { return Get<UILabel>(name).text; }
 	protected static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
-	protected static bool Played(string clip) { return Engine.soundLog.Any(s => s.StartsWith(clip + " ")); }
+	protected static bool Played(string clip) { return Engine.soundLog.Any(s => s.StartsWith(clip)); }
 	protected static void NoExceptions() { Assert.Empty(Engine.exceptions); }
 
 	/// <summary>A prefab put into the battle as the game's spawners do, under the holder the victory panel clears.</summary>

@@ -30,6 +30,11 @@ namespace UnityEngine
 		public static void Destroy(Object o, float t) { if (!ReferenceEquals(o, null)) Engine.destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return Engine.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
+		}
+
 		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, (Transform t) => { t.position = position; t.rotation = rotation; }); }
 
