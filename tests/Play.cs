@@ -31,6 +31,8 @@ public abstract class Play
 	protected static GameObject Find(string name) { return Host.Find(name); }
 	protected static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
 	protected static string Text(string name) { return Get<UILabel>(name).text; }
+	protected static string Text(string parent, string name) { return Find(parent).transform.Find(name).GetComponent<UILabel>().text; }
+	protected static bool Active(string name) { return Find(name).activeInHierarchy; }
 	protected static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 	protected static bool Played(string clip) { return Engine.soundLog.Any(s => s.StartsWith(clip)); }
 	protected static void NoExceptions() { Assert.Empty(Engine.exceptions); }

@@ -71,6 +71,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of 1/60 s: fixed steps, Update, invokes, coroutines, animations, then destroys and level loads.</summary>
 		public static void Frame()
 		{
+			Time.frameCount++;
 			float dt = FrameTime * Time.timeScale;
 			float target = Time.time + dt;
 			while (Time.fixedTime + Time.fixedDeltaTime <= target + 1e-5f)
@@ -100,7 +101,6 @@ namespace UnityEngine
 			foreach (var l in later.Where(l => l.Value <= Time.time).ToList()) { later.Remove(l); l.Key(); }
 			foreach (var d in destroyQueue.Where(d => d.Value <= Time.time + 1e-5f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
-			Time.frameCount++;
 			if (pendingLevel != null) LoadScene(pendingLevel);
 		}
 
