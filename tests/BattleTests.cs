@@ -74,6 +74,7 @@ public class BattleTests : Play
 		Assert.Equal(1, Count("dost"));
 		Assert.Equal(1, Count("dostV"));
 		Assert.Equal("5", Text("siparis0"));
+		Assert.True(Played("dostDogdu"));
 		var asker = GameObject.FindGameObjectWithTag("dost");
 		Assert.StartsWith("DOST_", asker.name);
 		Assert.Equal("silinecekAskerTG", asker.transform.parent.tag);
@@ -104,6 +105,7 @@ public class WaveTests : Play
 		Assert.Equal(1, Count("ucan"));
 		Wait(15);
 		Assert.Equal(1, Count("dusmanB"));
+		Assert.True(Played("bossDogdu") && Played("dusmanDogdu") && Played("ucan"));
 		Assert.NotEmpty(Enemies(false));
 		Assert.Equal(2, Enemies(true).Length);
 		Assert.Equal(2, Oyun.duSavunmaHattiListe.Count);
@@ -217,6 +219,71 @@ public class CannonTests : Play
 		Assert.Equal("depremAnim", Oyun.cameraAnim.lastPlayed);
 		Assert.True(Played("bomba"));
 		Assert.InRange(savunma.savunmaGucu, 45, 49.9f);
+		NoExceptions();
+	}
+}
+
+public class BattleSoundTests : Play
+{
+	static int Count(string clip) { return Engine.soundLog.Count(s => s.StartsWith(clip)); }
+
+	[Fact]
+	public void SpawnsFightsAndDeathsPlayTheirClipsAndTheSwordLoopsWhileFighting()
+	{
+		Load("sehir0");
+		Wait(0.1f);
+		Assert.True(Played("anaMuzik"));
+		Spawn("DU_09_S", 9.5f);
+		Spawn("DO_01_S", 8);
+		Wait(2);
+		Assert.True(Count("kilic") >= 2);
+		Wait(2);
+		Assert.Equal(1, Count("dostOlme0"));
+		int kilic = Count("kilic");
+		Wait(2);
+		Assert.Equal(kilic, Count("kilic"));
+		Spawn("DO_11_S", 9);
+		Wait(12);
+		Assert.Equal(1, Count("dusmanOlme2"));
+		NoExceptions();
+	}
+}
+
+public class BattleCameraTests : Play
+{
+	[Fact]
+	public void OneFingerPansAndTiltsTwoFingersZoomAndAimingLocksTheCamera()
+	{
+		Load("sehir0");
+		Wait(0.1f);
+		var rig = Find("kameraContainer").transform;
+		Run("touch began 500 360 780 360");
+		Run("touch moved 300 360 980 360");
+		Run("touch ended 300 360 980 360");
+		Wait(0.2f);
+		Assert.Equal(0.3125f * 9, Find("zoom").transform.localPosition.z, 2);
+		Run("touch began 640 360");
+		Run("touch moved 320 200");
+		Run("touch ended 320 200");
+		Wait(0.2f);
+		Assert.Equal(11.25f, rig.position.x, 2);
+		Assert.Equal(2 - 0.3125f * 1.2f, rig.position.y, 2);
+		Assert.Equal(20 + 160f / 720 * 60, rig.eulerAngles.x, 1);
+
+		Run("touch began 640 360");
+		Run("touch moved 640 600");
+		Run("touch ended 640 600");
+		Wait(0.2f);
+		Assert.Equal(20, rig.eulerAngles.x, 1);
+
+		Run("send zAna HedefAlaniGoster");
+		Run("touch began 640 360");
+		Run("touch moved 640 100");
+		Run("touch ended 640 100");
+		Wait(0.2f);
+		Assert.Equal(10, rig.position.x, 2);
+		Assert.Equal(0, Find("zoom").transform.localPosition.z, 2);
+		Assert.Equal(20, rig.eulerAngles.x, 1);
 		NoExceptions();
 	}
 }

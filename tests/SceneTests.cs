@@ -2,13 +2,10 @@ using Xunit;
 
 public class SceneTests : Play
 {
+	public static TheoryData<string> Names { get { return new TheoryData<string>(Scenes.Names); } }
+
 	[Theory]
-	[InlineData("Senaryo")]
-	[InlineData("Harita")]
-	[InlineData("Menu")]
-	[InlineData("sehir0")]
-	[InlineData("sehir5")]
-	[InlineData("sehir9")]
+	[MemberData(nameof(Names))]
 	public void EachSceneLoadsAndRunsTenSeconds(string scene)
 	{
 		Load(scene);
