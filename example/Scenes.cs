@@ -265,6 +265,7 @@ public static class Scenes
 		{
 			h.sancaklar[i] = Sprite(harita.transform, "Sancak" + i);
 			h.sancakAnim[i] = Anim(h.sancaklar[i].gameObject, "sancak");
+			h.sancakAnim[i]["sancak"].wrapMode = WrapMode.Loop;
 			h.etiketler[i] = Label(harita.transform, "Etiket" + i);
 			if (i > 0) h.yollar[i - 1] = Obj("Yol" + i, harita.transform, active: false);
 		}
@@ -278,7 +279,7 @@ public static class Scenes
 		foreach (string b in new[] { "ButtonOk", "ButtonCancel" }) Label(Obj(b, popup.transform, active: false).transform, "Text");
 		Obj("Waiting", popup.transform, active: false);
 		Label(popup.transform, "Text");
-		Sprite(popup.transform, "Icon");
+		Sprite(popup.transform, "Icon").gameObject.SetActive(false);
 		Add<MessageBox>(g);
 	}
 

@@ -45,10 +45,6 @@ public class MessageBox : MonoBehaviour
         questionSound = Resources.Load("Sounds/alert") as AudioClip;
         warningSound = Resources.Load("Sounds/warning") as AudioClip;
 
-        // This second load overwrites the warning clip just set, so Warning alerts play the
-        // "stars" clip.
-        warningSound = Resources.Load("Sounds/stars") as AudioClip;
-
         messageBox = transform.FindChild("Popup").gameObject;
         btnOk = messageBox.transform.FindChild("ButtonOk").gameObject;
         btnCancel = messageBox.transform.FindChild("ButtonCancel").gameObject;

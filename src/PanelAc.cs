@@ -8,7 +8,7 @@ public class PanelAc : MonoBehaviour
 	bool durduMu;
 	void Start ()
 	{
-	
+		PlayerPrefs.SetString("secilenSahne", Application.loadedLevelName);
 	}
 	
 	void Update ()

@@ -28,7 +28,7 @@ public class UIAnchor : MonoBehaviour { }
 public class Localization
 {
 	static Localization current;
-	public static Localization instance { get { return current ?? (current = new Localization()); } }
+	public static Localization instance { get { return current ?? (current = new Localization { currentLanguage = "English" }); } }
 
 	string language;
 	readonly Dictionary<string, string> values = new Dictionary<string, string>();
