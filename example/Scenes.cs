@@ -100,6 +100,17 @@ public static class Scenes
 		}
 	}
 
+	/// <summary>Points an editor helper's fields at the buildings of the same name, and leaves it disabled.</summary>
+	static void Wire(MonoBehaviour helper, Transform root)
+	{
+		helper.enabled = false;
+		foreach (FieldInfo f in helper.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)))
+		{
+			var bina = root.Cast<Transform>().FirstOrDefault(t => t.name == f.Name.Replace("PRF", ""));
+			if (bina != null) f.SetValue(helper, bina.gameObject);
+		}
+	}
+
 	static object Blank(Type t, string name)
 	{
 		if (t == typeof(AudioClip)) return new AudioClip(name);
@@ -376,7 +387,7 @@ public static class Scenes
 		var selale = Obj("Selale", sahne, 24, 2, 8);
 		Add<Renderer>(selale);
 		Add<Selale>(selale);
-		var bulut = Obj("Bulutlar", sahne, 10, 15, 20);
+		var bulut = Obj("BulutlAna", sahne, 10, 15, 20);
 		Add<Bulutlar>(bulut);
 		Obj("bulut1", bulut.transform, 5, 15, 20);
 		var yagmaci = Obj("yagmaci", sahne, 22, 0, 4);
@@ -397,8 +408,8 @@ public static class Scenes
 			oy.binaDondurucu[i] = Obj("binaDon0" + (i + 1), sahne, -2, 0, 3, false);
 			oy.binaIsinlama[i] = Obj("binaIsin0" + (i + 1), sahne, -2, 0, -5, false);
 		}
-		Add<BinalariTopla>(Obj("BinalariTopla", sahne)).enabled = false;
-		Add<BinalariYay>(Obj("BinalariYay", sahne)).enabled = false;
+		Wire(Add<BinalariTopla>(Obj("BinalariTopla", sahne)), sahne);
+		Wire(Add<BinalariYay>(Obj("BinalariYay", sahne)), sahne);
 
 		// Archers: the wall that sees enemies coming belongs to the first archer building.
 		var okcuDuvari = Obj("okcuDuvari", oy.binaOkcu[0].transform, 10, 1, 0);

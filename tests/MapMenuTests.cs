@@ -55,6 +55,7 @@ public class MapTests : Play
 
 		Load("Harita");
 		Run("key Escape down");
+		Wait(0.05f);
 		Run("key Escape up");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		NoExceptions();

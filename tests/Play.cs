@@ -16,6 +16,7 @@ public abstract class Play
 		Engine.exceptions.Clear();
 		Engine.soundLog.Clear();
 		Time.timeScale = 1;
+		Time.time = Time.fixedTime = 0;
 		UnityEngine.Random.seed = 7;
 		Degiskenler.dost01Siparis = Degiskenler.dost02Siparis = 0;
 	}
