@@ -109,7 +109,7 @@ public class Host
 	{
 		var sb = new StringBuilder();
 		var inv = CultureInfo.InvariantCulture;
-		sb.AppendFormat(inv, "scene {0} time {1:0.##} coins {2} crystals {3}\n", Application.loadedLevelName, Time.timeScale, PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Cristal"));
+		sb.AppendFormat(inv, "scene {0} time {1:0.##} coins {2} crystals {3}\n", Application.loadedLevelName, Time.timeScale, Security.userCoin, Security.userCristal);
 		var live = Engine.SceneObjects.Where(Shown).ToList();
 		foreach (var l in live.Select(g => g.GetComponent<UILabel>()).Where(l => l != null && l.enabled && l.text != ""))
 			sb.AppendFormat("label {0}: {1}\n", PathOf(l.gameObject), l.text.Replace("\n", "\\n"));
