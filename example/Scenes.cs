@@ -59,10 +59,10 @@ public static class Scenes
 		return a;
 	}
 
-	static T Box<T>(GameObject g, Vector3 size) where T : Component
+	static GameObject Box(GameObject g, Vector3 size)
 	{
 		Add<BoxCollider>(g).size = size;
-		return g.GetComponent<T>();
+		return g;
 	}
 
 	static SphereCollider Sphere(GameObject g, float radius, bool enabled = true)
@@ -322,11 +322,11 @@ public static class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			float x = -16 + 8 * i;
-			Box<Transform>(Obj(binalar[i], null, x, 2, 0), new Vector3(5, 4, 5));
+			Box(Obj(binalar[i], null, x, 2, 0), new Vector3(5, 4, 5));
 			dur[i] = Place(binalar[i] + "Dur", x, 3, -8);
 			bak[i] = Place(binalar[i] + "Bak", x, 1, 0);
 		}
-		Box<Transform>(Obj("arka", null, 0, 10, 30), new Vector3(100, 20, 1));
+		Box(Obj("arka", null, 0, 10, 30), new Vector3(100, 20, 1));
 		Transform anaDur = Place("anaDur", 0, 5, -20), anaBak = Place("anaBak", 0, 0, 0);
 
 		var rig = Obj("KameraMenu");
@@ -373,12 +373,12 @@ public static class Scenes
 		oy.balonCikisNoktasi = Obj("balonCikis", cikislar.transform, -4, 6.5f, 0).transform;
 		Obj("_silinecekAsker", cikislar.transform).tag = "silinecekAskerTG";
 
-		var wall = Add<CanYazdir>(Box<Transform>(Obj("duvarDusman", null, -1, 1, 0), new Vector3(1, 4, 10)).gameObject);
-		Add<CanYazdir>(Box<Transform>(Obj("okcuDuvariCikis", null, 1.2f, 1, 0), new Vector3(0.2f, 4, 10)).gameObject);
-		Add<Yokedici>(Box<Transform>(Obj("yokedici", null, 26, 0, 0), new Vector3(2, 100, 40)).gameObject);
+		var wall = Add<CanYazdir>(Box(Obj("duvarDusman", null, -1, 1, 0), new Vector3(1, 4, 10)));
+		Add<CanYazdir>(Box(Obj("okcuDuvariCikis", null, 1.2f, 1, 0), new Vector3(0.2f, 4, 10)));
+		Add<Yokedici>(Box(Obj("yokedici", null, 26, 0, 0), new Vector3(2, 100, 40)));
 		var zemin = Obj("zemin", null, 10, -0.5f, 0);
 		Add<Renderer>(zemin);
-		Box<Transform>(zemin, new Vector3(60, 1, 60));
+		Box(zemin, new Vector3(60, 1, 60));
 
 		// Scenery root, which the exits also clear.
 		var sahne = Obj("sahne").transform;
@@ -413,7 +413,7 @@ public static class Scenes
 
 		// Archers: the wall that sees enemies coming belongs to the first archer building.
 		var okcuDuvari = Obj("okcuDuvari", oy.binaOkcu[0].transform, 10, 1, 0);
-		Box<Transform>(okcuDuvari, new Vector3(1, 4, 10));
+		Box(okcuDuvari, new Vector3(1, 4, 10));
 		var okcu = Add<OkcuAI>(okcuDuvari);
 		okcu.okcuMesh = Obj("okcu", oy.binaOkcu[0].transform, 1, 2, -1).transform;
 		Anim(okcu.okcuMesh.gameObject, "okAt01");

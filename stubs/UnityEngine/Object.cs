@@ -214,7 +214,7 @@ namespace UnityEngine
 			{
 				Vector3 p = position; Quaternion r = rotation;
 				if (parentValue != null) parentValue.children.Remove(this);
-				parentValue = value == null ? null : value;
+				parentValue = value;
 				if (parentValue != null) parentValue.children.Add(this);
 				position = p; rotation = r;
 			}
