@@ -73,6 +73,14 @@ public static class Scenes
 		return c;
 	}
 
+	static GameObject Hidden(Component c)
+	{
+		c.gameObject.SetActive(false);
+		return c.gameObject;
+	}
+
+	static GameObject Loading() { return Hidden(Label(null, "loading", "Loading")); }
+
 	static GameObject Sound(string clip)
 	{
 		var g = Obj("SoundManager");
@@ -254,7 +262,7 @@ public static class Scenes
 		s.senaryoAnim = Anim(panel, "senaryoOpen", "senaryoClose");
 		s.nextLabel = Label(panel.transform, "NextLBL");
 		s.senaryo = Enumerable.Range(1, 4).Select(i => Obj("Sayfa" + i, panel.transform, active: false)).ToArray();
-		s.loadingObj = Obj("loading", null, active: false);
+		s.loadingObj = Loading();
 	}
 
 	static void Harita()
@@ -263,7 +271,7 @@ public static class Scenes
 		var h = Add<HaritaMenu>(Obj("HaritaMenu"));
 		var harita = Obj("harita");
 		h.haritaObj = harita;
-		h.loadingObj = Obj("loading", null, active: false);
+		h.loadingObj = Loading();
 		var uyari = Obj("uyari", harita.transform);
 		h.uyariAnim = Anim(uyari, "popupOpen", "popupClose");
 		h.uyariLabel = Label(uyari.transform, "uyariLBL");
@@ -278,7 +286,7 @@ public static class Scenes
 			h.sancakAnim[i] = Anim(h.sancaklar[i].gameObject, "sancak");
 			h.sancakAnim[i]["sancak"].wrapMode = WrapMode.Loop;
 			h.etiketler[i] = Label(harita.transform, "Etiket" + i);
-			if (i > 0) h.yollar[i - 1] = Obj("Yol" + i, harita.transform, active: false);
+			if (i > 0) h.yollar[i - 1] = Hidden(Sprite(harita.transform, "Yol" + i, "yol"));
 		}
 	}
 
@@ -314,7 +322,7 @@ public static class Scenes
 		p.magazaKristalAnim = Anim(kristal, "popupOpen", "popupClose", "popupUpgrade");
 		p.magazaKristalBtn1 = Label(kristal.transform, "KristalFiyat1"); p.magazaKristalBtn2 = Label(kristal.transform, "KristalFiyat2");
 		p.magazaKristalBtn3 = Label(kristal.transform, "KristalFiyat3"); p.magazaKristalBtn4 = Label(kristal.transform, "KristalFiyat4");
-		p.loading = Obj("loading", null, active: false);
+		p.loading = Loading();
 
 		// Buildings along x, each with a standing point in front and a look point on it.
 		var binalar = new[] { "Havan", "Cadir", "Kale", "Kizkulesi", "Balon" };
@@ -351,7 +359,7 @@ public static class Scenes
 	{
 		Sound("muzik");
 		MessageBox();
-		var loading = Obj("loading", null, active: false);
+		var loading = Loading();
 		var templates = Obj("_sablonlar", null, active: false).transform;
 
 		var zAna = Obj("zAna");
@@ -481,7 +489,7 @@ public static class Scenes
 		oy.levelLBL = Label(gosterge, "levelLBL"); oy.komutanRutbeLBL = Label(gosterge, "rutbeLBL"); oy.sehirLBL = Label(gosterge, "sehirLBL");
 		oy.dosKalSagSPR = Sprite(gosterge, "dostKaleSaglik"); oy.dusKalSagSPR = Sprite(gosterge, "dusmanKaleSaglik"); oy.levelSPR = Sprite(gosterge, "levelBar");
 		for (int i = 0; i < 10; i++) oy.komutanFoto[i] = Sprite(gosterge, "komutanFoto" + i, "rutbe" + i, false);
-		for (int i = 0; i < 4; i++) oy.parmaklar[i] = Obj("parmak" + i, gosterge, active: false);
+		for (int i = 0; i < 4; i++) oy.parmaklar[i] = Hidden(Sprite(gosterge, "parmak" + i, "parmak"));
 		for (int i = 0; i < 2; i++)
 		{
 			var b = Button(gosterge, i == 0 ? "Dost01Btn" : "Dost02Btn");
