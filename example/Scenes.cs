@@ -353,8 +353,6 @@ public static class Scenes
 		Add<BinalariYayMenu>(Obj("BinalariYayMenu")).enabled = false;
 	}
 
-	static GameObject Button(Transform parent, string name, bool active = true) { return Obj(name, parent, active: active); }
-
 	static void Battle()
 	{
 		Sound("muzik");
@@ -492,7 +490,7 @@ public static class Scenes
 		for (int i = 0; i < 4; i++) oy.parmaklar[i] = Hidden(Sprite(gosterge, "parmak" + i, "parmak"));
 		for (int i = 0; i < 2; i++)
 		{
-			var b = Button(gosterge, i == 0 ? "Dost01Btn" : "Dost02Btn");
+			var b = Obj(i == 0 ? "Dost01Btn" : "Dost02Btn", gosterge);
 			oy.dostButonIkonSPR[i] = Sprite(b.transform, "ikon" + i);
 			oy.dostButonIkonSPR[i + 2] = Sprite(b.transform, "ikonAlt" + i);
 			sp.dostSpSPR[i] = Sprite(b.transform, "uretim" + i);
@@ -504,14 +502,14 @@ public static class Scenes
 		var spr = new UISprite[4]; var lbl = new UILabel[4]; var btn = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			btn[i] = Button(gosterge, silahlar[i], false);
+			btn[i] = Obj(silahlar[i], gosterge, active: false);
 			spr[i] = Sprite(btn[i].transform, silahlar[i].Replace("Btn", "SPR"));
 			lbl[i] = Label(btn[i].transform, silahlar[i].Replace("Btn", "Fiyat"));
 		}
 		oy.balonBTN = btn[0]; oy.isinBTN = btn[1]; oy.dondurBTN = sp.dondurBTN = btn[2]; oy.havanBTN = sp.havanBTN = btn[3];
 		oy.balonSPR = sp.balonSPR = spr[0]; oy.isinlamaSPR = sp.isinlamaSPR = spr[1]; oy.dondurucuSPR = sp.dondurSPR = spr[2]; oy.havanSPR = sp.havanSPR = spr[3];
 		sp.balonLBL = lbl[0]; sp.isinlamaLBL = lbl[1]; sp.dondurucuLBL = lbl[2]; sp.havanLBL = lbl[3];
-		Button(gosterge, "BtnPause");
+		Obj("BtnPause", gosterge);
 		oy.loadingObj = loading;
 
 		var zafer = Obj("PanelZafer", null, active: false);
@@ -519,27 +517,27 @@ public static class Scenes
 		var pz = Add<PanelZaferSCR>(zafer);
 		pz.altinLBL = Label(zafer.transform, "zaferAltinLBL"); pz.kristalLBL = Label(zafer.transform, "zaferKristalLBL"); pz.zaferLBL = Label(zafer.transform, "zaferLBL");
 		pz.zaferSPR = Sprite(zafer.transform, "zaferSPR");
-		pz.btnKarargah = Button(zafer.transform, "BtnKarargah"); pz.btnSonraki = Button(zafer.transform, "BtnSonraki");
+		pz.btnKarargah = Obj("BtnKarargah", zafer.transform); pz.btnSonraki = Obj("BtnSonraki", zafer.transform);
 		pz.panelGosterge = gosterge.gameObject; pz.panelZafer = zafer; pz.loadingObj = loading;
 		oy.panelZafer = zafer;
 
 		var yenilgi = Obj("PanelYenilgi", null, active: false);
 		Add<PanelYenilgi>(yenilgi).loadingObj = loading;
-		Button(yenilgi.transform, "BtnKarargah"); Button(yenilgi.transform, "BtnYeniden");
+		Obj("BtnKarargah", yenilgi.transform); Obj("BtnYeniden", yenilgi.transform);
 		Add<YenidenBaslat>(Label(yenilgi.transform, "yenidenLBL", "Retry").gameObject);
 		oy.panelYenilgi = yenilgi;
 
 		var pause = Add<PanelPause>(Obj("PanelPause"));
 		pause.panelGosterge = gosterge.gameObject;
 		pause.panelPause = Obj("pausePanel", pause.transform, active: false);
-		foreach (string b in new[] { "BtnDevam", "BtnKarargah", "BtnHarita" }) Button(pause.panelPause.transform, b);
+		foreach (string b in new[] { "BtnDevam", "BtnKarargah", "BtnHarita" }) Obj(b, pause.panelPause.transform);
 		pause.loadingObj = loading;
 
 		var ayar = Add<AyarlarBTNSCR>(Obj("Ayarlar"));
 		ayar.sesAcik = Sprite(ayar.transform, "sesAcik"); ayar.sesKapali = Sprite(ayar.transform, "sesKapali", "", false);
 		ayar.sesAna = ses;
-		ayar.sesBTN = Button(ayar.transform, "SesBtn", false).transform; ayar.homeBTN = Button(ayar.transform, "HomeBtn", false).transform;
-		ayar.altinBTN = Button(ayar.transform, "AltinBtn", false).transform; ayar.playBTN = Button(ayar.transform, "PlayBtn", false).transform;
+		ayar.sesBTN = Obj("SesBtn", ayar.transform, active: false).transform; ayar.homeBTN = Obj("HomeBtn", ayar.transform, active: false).transform;
+		ayar.altinBTN = Obj("AltinBtn", ayar.transform, active: false).transform; ayar.playBTN = Obj("PlayBtn", ayar.transform, active: false).transform;
 		ayar.playSPR = Sprite(ayar.transform, "playSPR", "", false); ayar.pauseSPR = Sprite(ayar.transform, "pauseSPR");
 
 		var ana = Add<AnaScr>(Obj("AnaScr"));

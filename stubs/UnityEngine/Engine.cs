@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly List<KeyValuePair<Action, float>> later = new List<KeyValuePair<Action, float>>();
-		static readonly HashSet<long> overlaps = new HashSet<long>();
+		static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		/// <summary>True while the host builds a scene or prefabs: nothing wakes until it is done.</summary>
 		public static bool building;
@@ -48,7 +48,7 @@ namespace UnityEngine
 			assets[path] = prefab;
 			return prefab;
 		}
-		public static void MarkAsset(GameObject g)
+		static void MarkAsset(GameObject g)
 		{
 			g.isAsset = true;
 			foreach (Transform c in g.transform) MarkAsset(c.gameObject);
@@ -128,8 +128,6 @@ namespace UnityEngine
 			if (b.awoken) return;
 			b.awoken = true;
 			Call(b, "Awake", null);
-			var anim = b.gameObject.animation;
-			if (anim != null) anim.AutoPlay();
 		}
 
 		/// <summary>Awakes every behaviour in an active hierarchy that has not been awoken yet.</summary>
@@ -276,9 +274,8 @@ namespace UnityEngine
 
 		internal static bool TrackOverlap(Collider a, Collider b, bool now)
 		{
-			long key = ((long)a.GetHashCode() << 32) ^ (uint)b.GetHashCode();
-			if (!now) { overlaps.Remove(key); return false; }
-			return overlaps.Add(key);
+			if (!now) { overlaps.Remove((a, b)); return false; }
+			return overlaps.Add((a, b));
 		}
 	}
 }

@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
@@ -37,7 +35,7 @@ namespace UnityEngine
 
 	public abstract class Collider : Component
 	{
-		public bool enabled = true, isTrigger = true;
+		public bool enabled = true;
 		public Vector3 center;
 		internal Vector3 worldCenter { get { return transform.TransformPoint(center); } }
 		/// <summary>Half sizes of the axis-aligned box around the collider, in world units.</summary>
@@ -84,7 +82,7 @@ namespace UnityEngine
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
 		{
 			var c = (Collider)src;
-			enabled = c.enabled; isTrigger = c.isTrigger; center = c.center;
+			enabled = c.enabled; center = c.center;
 		}
 	}
 

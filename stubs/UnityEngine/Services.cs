@@ -36,19 +36,17 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
-		static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
+		static readonly bool[] held = new bool[3], down = new bool[3];
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static List<Touch> touches = new List<Touch>();
 
 		public static void SetMouseButton(int button, bool pressed)
 		{
 			if (pressed && !held[button]) down[button] = true;
-			if (!pressed && held[button]) up[button] = true;
 			held[button] = pressed;
 		}
 		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
-		public static bool GetMouseButtonUp(int button) { return up[button]; }
 
 		public static void SetKey(KeyCode key, bool pressed) { if (pressed) keys.Add(key); else keys.Remove(key); }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
@@ -60,7 +58,7 @@ namespace UnityEngine
 		/// <summary>After a frame, presses are no longer new, moved fingers rest and lifted ones are gone.</summary>
 		internal static void EndFrame()
 		{
-			Array.Clear(down, 0, 3); Array.Clear(up, 0, 3);
+			Array.Clear(down, 0, 3);
 			touches = touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
 				.Select(t => { t.phase = TouchPhase.Stationary; return t; }).ToList();
 		}
@@ -81,7 +79,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int v) { values[key] = v; }
 		public static void SetFloat(string key, float v) { values[key] = v; }
 		public static void SetString(string key, string v) { values[key] = v; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
