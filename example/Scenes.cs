@@ -313,7 +313,7 @@ public static class Scenes
 		m.altinLBL = Label(ui, "menuAltinLBL");
 		m.kristalLBL = Label(ui, "menuKristalLBL");
 		var p = Add<Purchase>(Obj("Purchase"));
-		p.menuScript = m;
+		p.menuScript = m; m.purchase = p;
 		var altin = Obj("MagazaAltin", ui);
 		p.magazaAltinAnim = Anim(altin, "popupOpen", "popupClose", "popupUpgrade");
 		p.magazaAltinBtn1 = Label(altin.transform, "AltinFiyat1"); p.magazaAltinBtn2 = Label(altin.transform, "AltinFiyat2");

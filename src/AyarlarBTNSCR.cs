@@ -22,7 +22,13 @@ public class AyarlarBTNSCR : MonoBehaviour {
 	int i=2;
 	// Use this for initialization
 	void Start () {
-
+		// Sound is on until the player turns it off; the saved value is written back so the checks
+		// on closing the menu read it.
+		sesAcikMi = PlayerPrefs.GetInt("sesAcikMi", 1) == 1;
+		PlayerPrefs.SetInt("sesAcikMi", sesAcikMi ? 1 : 0);
+		sesAcik.enabled = sesAcikMi;
+		sesKapali.enabled = !sesAcikMi;
+		GameObject.FindGameObjectWithTag("sesAna").audio.enabled = sesAcikMi;
 	}
 	
 	void OnLevelWasLoaded(){

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Headquarters menu: shows the coin and crystal balance and the not-enough-crystals warning.
+/// Headquarters menu: shows the coin and crystal balance and the not-enough-crystals warning, and
+/// opens the gold shop when a battle's gold exit flagged it.
 /// </summary>
 public class MenuScript : MonoBehaviour {
 
 	public UILabel altinLBL, kristalLBL;
+	public Purchase purchase;
 
 	void Awake()
 	{
@@ -16,6 +18,10 @@ public class MenuScript : MonoBehaviour {
 	void Start()
 	{
 		KaynakYenile();
+		if(PlayerPrefs.GetString("hangiPanelAcik") == "altin") {
+			PlayerPrefs.SetString("hangiPanelAcik", "");
+			purchase.MagazaAltinAc();
+		}
 	}
 
 	public void KaynakYenile()

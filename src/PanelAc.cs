@@ -26,12 +26,13 @@ public class PanelAc : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves gold and flags the gold panel, but loads no scene itself.
+	/// Saves gold and flags the gold panel, then loads the headquarters, where the gold shop is.
 	/// </summary>
 	void AltinPaneliAc()
 	{
 		PlayerPrefs.SetInt("mevcutAltin",Security.userCoin);
 		PlayerPrefs.SetString("hangiPanelAcik","altin");
+		Application.LoadLevel("Menu");
 
 		DestroyImmediate(Cikislar);
 		Destroy(SesAna);

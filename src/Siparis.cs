@@ -282,9 +282,10 @@ public class Siparis : MonoBehaviour
 
     public void SiparisDurdur()
     {
-        // Stops every timer here, including spawners, recharges and the raider loop; the
-        // InvokeRepeating boss timer is a separate mechanism and keeps running.
+        // Stops every timer here, including spawners, recharges, the raider loop and the boss
+        // timer.
         this.StopAllCoroutines();
+        this.CancelInvoke("BossUret");
         GameObject gameObject = GameObject.FindGameObjectWithTag("dusmanTop");
         if (gameObject != null)
             gameObject.GetComponent<DusmanTopSCR>().AtisDursun(true);

@@ -30,18 +30,28 @@ public class SettingsButtonTests : Play
 		Load("sehir0");
 		Wait(0.1f);
 		var ses = Find("sesAna").audio;
+		Assert.True(ses.enabled && Get<UISprite>("sesAcik").enabled && !Get<UISprite>("sesKapali").enabled);
 		Run("send Ayarlar ButonlariAcKapa");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Active("SesBtn") && Active("HomeBtn") && Active("AltinBtn") && Active("PlayBtn"));
 		Assert.False(ses.enabled);
-		Run("send Ayarlar SesAcKapa");
-		Assert.Equal(1, PlayerPrefs.GetInt("sesAcikMi"));
-		Assert.True(ses.enabled && Get<UISprite>("sesAcik").enabled && !Get<UISprite>("sesKapali").enabled);
-		Assert.Equal(1, Time.timeScale);
-		Assert.False(Active("SesBtn"));
+		Run("send Ayarlar ButonlariAcKapa");
+		Assert.True(ses.enabled);
+		Run("send Ayarlar ButonlariAcKapa");
 		Run("send Ayarlar SesAcKapa");
 		Assert.Equal(0, PlayerPrefs.GetInt("sesAcikMi"));
-		Assert.False(ses.enabled);
+		Assert.True(!ses.enabled && !Get<UISprite>("sesAcik").enabled && Get<UISprite>("sesKapali").enabled);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Active("SesBtn"));
+
+		Load("sehir0");
+		Wait(0.1f);
+		ses = Find("sesAna").audio;
+		Assert.True(!ses.enabled && Get<UISprite>("sesKapali").enabled);
+		Run("send Ayarlar SesAcKapa");
+		Assert.Equal(1, PlayerPrefs.GetInt("sesAcikMi"));
+		Assert.True(ses.enabled);
+		Run("send Ayarlar SesAcKapa");
 		Run("send Ayarlar ButonlariAcKapa");
 		Run("send Ayarlar ButonlariAcKapa");
 		Assert.Equal(1, Time.timeScale);
@@ -88,7 +98,12 @@ public class LeaveBattleTests : Play
 		Assert.True(Find("sesAna") != null && Find("cikislar") == null);
 		Wait(0.1f);
 		Assert.True(Find("sesAna") == null);
-		Assert.Equal("sehir2", Application.loadedLevelName);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal("popupOpen", Find("MagazaAltin").animation.lastPlayed);
+		Assert.Equal("10", Text("AltinFiyat1"));
+		Load("Menu");
+		Wait(0.1f);
+		Assert.Null(Find("MagazaAltin").animation.lastPlayed);
 
 		Load("sehir2");
 		Wait(0.1f);

@@ -50,6 +50,24 @@ public class PanelTests : Play
 	}
 
 	[Fact]
+	public void TheBossTimerStopsWithTheRoundAndRestartsWithTheNext()
+	{
+		Load("sehir5", Returning);
+		Wait(0.1f);
+		Oyun.dusmanKaleMevcutDurum = 1;
+		TakeEnemyCastle();
+		Wait(70);
+		Assert.True(Active("PanelZafer"));
+		Assert.Equal(0, Count("dusmanB"));
+		Run("send PanelZafer SahneyiTemizleYukle");
+		Wait(59);
+		Assert.Equal(0, Count("dusmanB"));
+		Wait(1.2f);
+		Assert.Equal(1, Count("dusmanB"));
+		NoExceptions();
+	}
+
+	[Fact]
 	public void BigVictoryPaysTheCityBonusOnceRecordsTheConquestAndGoesToHeadquarters()
 	{
 		Security.userCoin = 1000;
