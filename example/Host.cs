@@ -16,7 +16,13 @@ public class Host
 		Scenes.RegisterAssets();
 	}
 
-	public void Load(string scene) { Engine.LoadScene(scene); }
+	/// <summary>Loads a scene of the build, as Unity does; any other name loads nothing.</summary>
+	public string Load(string scene)
+	{
+		if (Array.IndexOf(Scenes.Names, scene) < 0) return "no scene " + scene;
+		Engine.LoadScene(scene);
+		return "";
+	}
 
 	public void Wait(float seconds)
 	{
@@ -71,8 +77,9 @@ public class Host
 					Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
 					Engine.Frame();
 					return "";
+				case "tilt": Input.acceleration = new Vector3(num(1), num(2), 0); return "";
 				case "pref": SetPref(w[1], string.Join(" ", w.Skip(2))); return "";
-				case "scene": Load(w[1]); return "";
+				case "scene": return Load(w[1]);
 				case "dump": return Dump();
 				case "quit": return null;
 			}
@@ -104,12 +111,18 @@ public class Host
 		return g.activeInHierarchy;
 	}
 
-	/// <summary>The scene, time scale, balance, labels, sprites, popups, objects by tag and the sounds since the last dump.</summary>
+	/// <summary>The scene, time scale, balance, camera, labels, sprites, popups, objects by tag and the sounds since the last dump.</summary>
 	public string Dump()
 	{
 		var sb = new StringBuilder();
 		var inv = CultureInfo.InvariantCulture;
 		sb.AppendFormat(inv, "scene {0} time {1:0.##} coins {2} crystals {3}\n", Application.loadedLevelName, Time.timeScale, Security.userCoin, Security.userCristal);
+		var cam = Camera.main;
+		if (cam != null)
+		{
+			Vector3 p = cam.transform.position, e = cam.transform.eulerAngles;
+			sb.AppendFormat(inv, "camera {0:0.##} {1:0.##} {2:0.##} rotation {3:0.##} {4:0.##} {5:0.##}\n", p.x, p.y, p.z, e.x, e.y, e.z);
+		}
 		var live = Engine.SceneObjects.Where(Shown).ToList();
 		foreach (var l in live.Select(g => g.GetComponent<UILabel>()).Where(l => l != null && l.enabled && l.text != ""))
 			sb.AppendFormat("label {0}: {1}\n", PathOf(l.gameObject), l.text.Replace("\n", "\\n"));

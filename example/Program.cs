@@ -14,7 +14,12 @@ public static class Program
 		}
 		var host = new Host();
 		if (prefs != null) host.LoadPrefs(prefs);
-		host.Load(scene);
+		string loaded = host.Load(scene);
+		if (loaded != "")
+		{
+			Console.WriteLine(loaded);
+			return 1;
+		}
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

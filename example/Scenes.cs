@@ -349,8 +349,14 @@ public static class Scenes
 		kl.anaDur = anaDur; kl.anaBak = anaBak; kl.havanDur = dur[0]; kl.havanBak = bak[0]; kl.cadirDur = dur[1]; kl.cadirBak = bak[1];
 		kl.kaleDur = dur[2]; kl.kaleBak = bak[2]; kl.kizKulesiDur = dur[3]; kl.kizKulesiBak = bak[3]; kl.balonDur = dur[4]; kl.balonBak = bak[4];
 
-		Add<BinalariToplaMenu>(Obj("BinalariToplaMenu")).enabled = false;
-		Add<BinalariYayMenu>(Obj("BinalariYayMenu")).enabled = false;
+		// The buildings' level variants, which the editor helpers gather and spread.
+		var varyant = Obj("binalar").transform;
+		foreach (string b in new[] { "kale0", "Havan0", "Balon0", "binaDon0", "binaIsin0", "Okcu0" })
+			for (int i = 1; i <= (b == "kale0" ? 4 : 3); i++) Obj(b + i, varyant, active: false);
+		Obj("kale01D", varyant, active: false);
+		Obj("bulut1", Obj("BulutlAna", varyant).transform);
+		Wire(Add<BinalariToplaMenu>(Obj("BinalariToplaMenu")), varyant);
+		Wire(Add<BinalariYayMenu>(Obj("BinalariYayMenu")), varyant);
 	}
 
 	static void Battle()
@@ -414,6 +420,8 @@ public static class Scenes
 			oy.binaDondurucu[i] = Obj("binaDon0" + (i + 1), sahne, -2, 0, 3, false);
 			oy.binaIsinlama[i] = Obj("binaIsin0" + (i + 1), sahne, -2, 0, -5, false);
 		}
+		for (int i = 1; i <= 3; i++) Obj("Top0" + i, sahne, 21, 0, 0, false);
+		Obj("binaTop", sahne, 21, 2, 0, false);
 		Wire(Add<BinalariTopla>(Obj("BinalariTopla", sahne)), sahne);
 		Wire(Add<BinalariYay>(Obj("BinalariYay", sahne)), sahne);
 
@@ -513,7 +521,7 @@ public static class Scenes
 		oy.loadingObj = loading;
 
 		var zafer = Obj("PanelZafer", null, active: false);
-		Anim(zafer, "popupOpen", "popupClose");
+		Anim(zafer, "popupOpen", "popupClose").playAutomatically = true;
 		var pz = Add<PanelZaferSCR>(zafer);
 		pz.altinLBL = Label(zafer.transform, "zaferAltinLBL"); pz.kristalLBL = Label(zafer.transform, "zaferKristalLBL"); pz.zaferLBL = Label(zafer.transform, "zaferLBL");
 		pz.zaferSPR = Sprite(zafer.transform, "zaferSPR");

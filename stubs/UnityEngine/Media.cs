@@ -56,7 +56,8 @@ namespace UnityEngine
 		public void Stop() { foreach (var s in states.Values) { s.playing = false; s.time = 0; } }
 		public void Stop(string name) { var s = this[name]; s.playing = false; s.time = 0; }
 
-		internal void AutoPlay() { if (playAutomatically && !isPlaying) Play(); }
+		/// <summary>Each time the object becomes active, as in Unity.</summary>
+		internal void AutoPlay() { if (playAutomatically) Play(); }
 
 		internal void Advance(float dt)
 		{
