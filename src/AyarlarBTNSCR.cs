@@ -17,9 +17,10 @@ public class AyarlarBTNSCR : MonoBehaviour {
 	public bool butonlarAcikMi;
 	
 	/// <summary>
-	/// i starts at 2 so the first OyunuDurdurBaslat call makes it 3, which is odd and resumes play.
+	/// The game starts running, so i starts odd and the first OyunuDurdurBaslat call makes it 2,
+	/// which pauses.
 	/// </summary>
-	int i=2;
+	int i=1;
 	// Use this for initialization
 	void Start () {
 		// Sound is on until the player turns it off; the saved value is written back so the checks
@@ -53,6 +54,9 @@ public class AyarlarBTNSCR : MonoBehaviour {
 			
 		}	
 		Time.timeScale=1;
+		i=1;
+		pauseSPR.enabled=true;
+		playSPR.enabled=false;
 		sesBTN.gameObject.SetActive(false);
 		homeBTN.gameObject.SetActive(false);
 		altinBTN.gameObject.SetActive(false);
@@ -85,6 +89,10 @@ public class AyarlarBTNSCR : MonoBehaviour {
 			playBTN.gameObject.SetActive(false);
 			butonlarAcikMi=false;
 			Time.timeScale=1;
+			// The game runs again: i goes back to odd so the next pause toggle pauses.
+			i=1;
+			pauseSPR.enabled=true;
+			playSPR.enabled=false;
 			// Audio is re-enabled only if the saved preference says sound is on.
 			if(PlayerPrefs.GetInt("sesAcikMi")==1){
 				GameObject.FindGameObjectWithTag("sesAna").audio.enabled=true;

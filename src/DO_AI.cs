@@ -144,11 +144,12 @@ public class DO_AI : MonoBehaviour
     #region DusmanGulleCarti
     private IEnumerator DusmanGulleCarti(Vector3 carpanPos,float savunmaGucuAzalma)
     {
-        // Damage waits 0.3 seconds, so a soldier can be hit after it has already died.
+        // Damage waits 0.3 seconds, so a soldier can be hit after it has already died; it then
+        // does not die again.
         yield return new WaitForSeconds(0.3f);
         savunmaGucu -= savunmaGucuAzalma;
         SaglikCubugu.GetComponent<SaglikCubuguSCR>().oran = savunmaGucu / savunmaGucuTam;
-        if (savunmaGucu <= 0)
+        if (savunmaGucu <= 0 && !olduMu)
         {
             StartCoroutine("OlumAnim");
         }

@@ -126,13 +126,12 @@ public class DU_AI : MonoBehaviour
 
 		if (havanDerece > 0)
 		{
-			// The mortar radius is read from Setting.balonGulleRadius and the balloon radius from
-			// Setting.havanRadius, both indexed by level minus one.
-			havanRadius = Setting.balonGulleRadius[havanDerece - 1];
+			// Each radius comes from its own weapon's table, indexed by level minus one.
+			havanRadius = Setting.havanRadius[havanDerece - 1];
 		}
 		if (balonDerece > 0)
 		{
-			balonGulleRadius = Setting.havanRadius[balonDerece - 1];
+			balonGulleRadius = Setting.balonGulleRadius[balonDerece - 1];
 		}
 
 
@@ -372,7 +371,7 @@ public class DU_AI : MonoBehaviour
 				savunmaGucu -= (DostST.GetComponent<DV_AI>().saldiriGucu * Time.deltaTime);
 			}
 
-			if (savunmaGucu > 0 && DostST.tag == "dostV" && donduMu && !DostST.GetComponent<DV_AI>().olduMu)
+			else if (savunmaGucu > 0 && DostST.tag == "dostV" && donduMu && !DostST.GetComponent<DV_AI>().olduMu)
 			{
 				savunmaGucu -= (DostST.GetComponent<DV_AI>().saldiriGucu * Time.deltaTime);
 			}
@@ -555,11 +554,11 @@ public class DU_AI : MonoBehaviour
 		}
 
 
-		if (DUV)
+		if (DUV && doluMu)
 		{
 			OyunYoneticisi.Instance.duSavunmaHattiListe.Remove(transform);
 			// Frees the claimed slot so a later unit can take it; this uses the index stored when
-			// the slot was claimed.
+			// the slot was claimed. A unit that found every slot taken claimed none and frees none.
 			OyunYoneticisi.Instance.duSavunmaHattiBL[hangiSavunmaNoktasi] = false;
 		}
 
@@ -613,17 +612,16 @@ public class DU_AI : MonoBehaviour
 		{
 			havanCarpti = true;
 
-			// Damage falls linearly from full at the impact point to 0 at havanRadius; beyond the
-			// radius 1 - mesX is taken as an absolute value, so damage grows again, e.g. 1.5 radii
-			// gives 0.5. A radius of 0 makes the ratio infinite.
+			// Damage falls linearly from full at the impact point to 0 at havanRadius and stays 0
+			// beyond it, as for the balloon bomb. A radius of 0 makes the ratio infinite.
 			mesX = Mathf.Abs( Vector3.Distance(transform.position, carpan.transform.position) / havanRadius );
-			mesX = Mathf.Abs(1f - mesX);
+			mesX = Mathf.Abs(1f - Mathf.Clamp01(mesX));
 			savunmaGucu -= havanSaldiriGucu * mesX;
 
 			SaglikCubugu.GetComponent<SaglikCubuguSCR>().oran = (savunmaGucu / savunmaGucuTam);
 			StartCoroutine("HavanBeklet");
 
-			if (savunmaGucu <= 0f)
+			if (savunmaGucu <= 0f && !olduMu)
 			{
 				StartCoroutine("OlumAnim");
 			}
@@ -648,13 +646,13 @@ public class DU_AI : MonoBehaviour
 				SaglikCubugu.GetComponent<SaglikCubuguSCR>().oran = (savunmaGucu / savunmaGucuTam);
 				StartCoroutine("BalonGulleBeklet");
 				
-				if (savunmaGucu <= 0f)
+				if (savunmaGucu <= 0f && !olduMu)
 				{
 					StartCoroutine("OlumAnim");
 				}
 			}
 
-			if (savunmaGucu <= 0f)
+			if (savunmaGucu <= 0f && !olduMu)
 			{
 				StartCoroutine("OlumAnim");
 			}

@@ -211,15 +211,15 @@ public class DV_AI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Health drops 0.3 s after the impact. This path does not set olduMu, so Savas may start
-	/// OlumAnim a second time.
+	/// Health drops 0.3 s after the impact. olduMu is set before the coroutine starts, as in Savas,
+	/// so death runs only once.
 	/// </summary>
 	IEnumerator DusmanGulleCarti (Vector3 carpanPos, float savunmaGucuAzalma) {
 		yield return new WaitForSeconds(0.3f);
 		savunmaGucu -= savunmaGucuAzalma;
 	
 		SaglikCubugu.GetComponent<SaglikCubuguSCR>().oran = savunmaGucu/savunmaGucuTam;
-		if(savunmaGucu <= 0f) { StartCoroutine("OlumAnim"); }
+		if(savunmaGucu <= 0f && !olduMu) { olduMu = true; StartCoroutine("OlumAnim"); }
 		yield return null;
 	}
 	
@@ -293,8 +293,8 @@ public class DV_AI : MonoBehaviour {
 		
 		
 		OyunYoneticisi.Instance.dostListe.Remove(transform);
-		// Releases the slot so a new soldier can claim it.
-		OyunYoneticisi.Instance.savunmaHattiBL[hangiSavunmaNoktasi] = false;
+		// Releases the slot so a new soldier can claim it; a soldier that found none frees none.
+		if(doluMu) OyunYoneticisi.Instance.savunmaHattiBL[hangiSavunmaNoktasi] = false;
 		OyunYoneticisi.Instance.savunmaHattiListe.Remove(_transform);
 		yield return new WaitForSeconds(1f);
 		Destroy(gameObject);

@@ -95,7 +95,8 @@ public class DusmanTopSCR : MonoBehaviour {
 					OyunYoneticisi.Instance.okcuHedefListe.Add(yeniGulle.transform);
 				}
 				if(OyunYoneticisi.Instance.okcuHedefListe.Count>0){
-					OyunYoneticisi.Instance.okcuHedefListe[0]=yeniGulle.transform;
+					OyunYoneticisi.Instance.okcuHedefListe.Remove(yeniGulle.transform);
+					OyunYoneticisi.Instance.okcuHedefListe.Insert(0, yeniGulle.transform);
 				}
 			} 
 			

@@ -114,7 +114,7 @@ public class HaritaMenu : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		if( Input.GetKey(KeyCode.Escape))
+		if( Input.GetKey(KeyCode.Escape) && !loadingObj.activeSelf)
 		{
 			loadingObj.SetActive(true);
         	Application.LoadLevelAsync("Menu");

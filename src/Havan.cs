@@ -17,7 +17,7 @@ public class Havan : MonoBehaviour
 		// HavanAcik must be at least 1. A missing key reads as 0, which makes the index below -1
 		// and throws.
 		havanDerece = PlayerPrefs.GetInt("HavanAcik");
-		etkiAlani = Setting.balonGulleRadius[havanDerece-1];
+		etkiAlani = Setting.havanRadius[havanDerece-1];
 	}
 	
 	void FixedUpdate ()

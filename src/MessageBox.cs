@@ -196,20 +196,22 @@ public class MessageBox : MonoBehaviour
     }
 
     /// <summary>
-    /// The handler runs before the close call, so a handler that opens a new popup is closed again
-    /// by the Show(None) that follows, and its new handlers are cleared.
+    /// The handler is taken before the close call clears it and runs after it, so a handler that
+    /// opens a new popup leaves it open.
     /// </summary>
     static public void Ok()
     {
-        if (messageOk != null) messageOk();
+        Action handler = messageOk;
         SoundManager.PlayOneShot(infoSound);
         MessageBox.Show(string.Empty, MessageBoxType.None, AlertType.None);
+        if (handler != null) handler();
     }
     static public void Cancel()
     {
-        if (messageCancel != null) messageCancel();
+        Action handler = messageCancel;
         SoundManager.PlayOneShot(infoSound);
         MessageBox.Show(string.Empty, MessageBoxType.None, AlertType.None);
+        if (handler != null) handler();
     }
 
     /// <summary>

@@ -33,19 +33,24 @@ public class OkcuAI : MonoBehaviour
         if (carpan.tag == "dusmanB" && duvarinAdi == "okcuDuvari" || carpan.tag == "dusman" && duvarinAdi == "okcuDuvari" || carpan.tag == "ucan" && duvarinAdi == "okcuDuvari")
         {
             OyunYoneticisi.Instance.okcuHedefListe.Add(carpan.transform);
+            StopCoroutine("OkAtisIE");
             StartCoroutine("OkAtisIE");
         }
 
 
 
-        // A flying enemy takes slot 0 once more than two defence lines exist.
+        // A flying enemy moves to slot 0 once more than two defence lines exist; the target there
+        // stays listed.
         if (carpan.tag == "ucan" && duvarinAdi == "okcuDuvari" && OyunYoneticisi.Instance.savunmaHattiListe.Count > 2)
         {
             if (OyunYoneticisi.Instance.okcuHedefListe.Count == 0)
                 OyunYoneticisi.Instance.okcuHedefListe.Add(carpan.transform);
 
             if (OyunYoneticisi.Instance.okcuHedefListe.Count > 0)
-                OyunYoneticisi.Instance.okcuHedefListe[0] = carpan.transform;
+            {
+                OyunYoneticisi.Instance.okcuHedefListe.Remove(carpan.transform);
+                OyunYoneticisi.Instance.okcuHedefListe.Insert(0, carpan.transform);
+            }
         }
     }
 
@@ -110,7 +115,7 @@ public class OkcuAI : MonoBehaviour
             {
                 Transform t = OyunYoneticisi.Instance.okcuHedefListe[i];
                 if (t == null)
-                    OyunYoneticisi.Instance.okcuHedefListe.Remove(t);
+                    OyunYoneticisi.Instance.okcuHedefListe.RemoveAt(i--);
                 a = OyunYoneticisi.Instance.okcuHedefListe.Count;
 
             }
@@ -128,8 +133,12 @@ public class OkcuAI : MonoBehaviour
                 {
                     dusmanST = OyunYoneticisi.Instance.okcuHedefListe[0];
                 }
+                // The running firing loop is replaced, so only one turns and fires the archer.
                 if (a > 0)
+                {
+                    StopCoroutine("OkAtisIE");
                     StartCoroutine("OkAtisIE");
+                }
 
 
             }

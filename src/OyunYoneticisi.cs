@@ -694,8 +694,8 @@ public class OyunYoneticisi : MonoBehaviour {
         {
             mevcutLevel++;
 
-            // Passing the city's last level marks the grand victory.
-            if (mevcutLevel > sehirKacLevel)
+            // Winning the city's last level marks the grand victory.
+            if (mevcutLevel >= sehirKacLevel)
             {
                 buyukZaferBL = true;
             }
@@ -724,7 +724,7 @@ public class OyunYoneticisi : MonoBehaviour {
 
         SiparisiDurdur();
         SesYoneticisi.Instance.sesKilicBL = false;
-        StopCoroutine("SesYoneticisi.Instance.SesKilic");
+        SesYoneticisi.Instance.StopCoroutine("SesKilic");
         dusKalSagSPR.fillAmount = 1;
         dosKalSagSPR.fillAmount = 1;
 

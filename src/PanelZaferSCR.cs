@@ -190,6 +190,7 @@ public class PanelZaferSCR : MonoBehaviour
         GameObject.FindGameObjectWithTag("zAna").GetComponent<Siparis>().SiparisBaslat();
         GameObject.FindGameObjectWithTag("zAna").GetComponent<Siparis>().dostAra = Setting.dostUrtSure[hangiSehirYuklendi];
         SesYoneticisi.Instance.SesAnaMuzik();
+        SesYoneticisi.Instance.StartCoroutine("SesKilic");
         yield return null;
     }
     public void KarargahiYukle()

@@ -13,7 +13,7 @@ public class Senaryo : MonoBehaviour {
 	private Localization Lang;
 
 	private void Start() {
-		PlayerPrefs.SetInt("Senaryo", 0);
+		PlayerPrefs.SetInt("Senaryo", PlayerPrefs.GetInt("Senaryo", 0));
 		if (Lang == null) {
 			Lang = Localization.instance;
 		}

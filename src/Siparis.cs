@@ -255,9 +255,9 @@ public class Siparis : MonoBehaviour
             this.StartCoroutine("YagmaciUret");
         if (this.hangiSehirYuklendi > 4)
             this.InvokeRepeating("BossUret", 60f, 240f);
-        // Marked idle before both production coroutines start; each exits at once if no orders are
-        // queued.
-        this.dost1TezgahDolu = false;
+        // Marked busy before its production loop starts, like the second one left busy by a stop;
+        // each loop clears its flag when no orders are left, at once if none are queued.
+        this.dost1TezgahDolu = true;
         this.StartCoroutine("Dost01Uret");
         this.StartCoroutine("Dost02Uret");
         this.dostSpLBL[0].text = 0.ToString();

@@ -89,6 +89,22 @@ public class BattleTests : Play
 		Assert.Equal(5, Security.userCoin);
 		NoExceptions();
 	}
+
+	[Fact]
+	public void ProductionResumedWithQueuedOrdersBuildsOneAtATime()
+	{
+		Load("sehir0", Returning);
+		Wait(0.1f);
+		Run("send zAna StartDost01Uret");
+		Run("send zAna StartDost01Uret");
+		Run("send zAna SiparisDurdur");
+		Run("send zAna SiparisBaslat");
+		Run("send zAna StartDost01Uret");
+		Wait(6.6f);
+		Assert.Equal(1, Count("dost"));
+		Assert.Equal("2", Text("siparis0"));
+		NoExceptions();
+	}
 }
 
 public class WaveTests : Play
@@ -195,6 +211,11 @@ public class ArcherTests : Play
 		Wait(1.5f);
 		Assert.True(dusman.savunmaGucu < 25);
 		Assert.True(Played("okVurdu"));
+		// One firing loop turns the archer a twentieth of the way to its target each frame.
+		var okcu = Find("okcu").transform;
+		okcu.rotation = Quaternion.identity;
+		Wait(1 / 60f);
+		Assert.InRange(okcu.eulerAngles.y, 1, 6);
 		Wait(10);
 		Assert.True(dusman == null);
 		Assert.Empty(Oyun.okcuHedefListe);
@@ -219,6 +240,30 @@ public class CannonTests : Play
 		Assert.Equal("depremAnim", Oyun.cameraAnim.lastPlayed);
 		Assert.True(Played("bomba"));
 		Assert.InRange(savunma.savunmaGucu, 45, 49.9f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void AShellBeforeAFullLineIsTheArchersFirstTargetAndKillsSoldiersOnce()
+	{
+		Load("sehir1", ("ilkVurus", 1), ("OkcuAcik", 1));
+		Wait(0.1f);
+		var hat = Enumerable.Range(0, 3).Select(i => Spawn("DO_02_V", 3).GetComponent<DV_AI>()).ToArray();
+		Wait(18.5f);
+		var dusman = Spawn("DU_01_S", 13).transform;
+		Wait(1.5f);
+		Assert.Contains(dusman, Oyun.okcuHedefListe);
+		Wait(0.5f);
+		var gulle = Oyun.okcuHedefListe[0];
+		Assert.Equal("dusmanGulle", gulle.tag);
+		Assert.Single(Oyun.okcuHedefListe, t => t == gulle);
+		Assert.Contains(dusman, Oyun.okcuHedefListe);
+
+		foreach (var s in hat) s.savunmaGucu = 0.01f;
+		while (gulle != null) Wait(0.05f);
+		Wait(0.35f);
+		Assert.Contains(hat, s => s.savunmaGucu <= 0);
+		Assert.All(hat.Where(s => s.savunmaGucu <= 0), s => Assert.True(s.olduMu));
 		NoExceptions();
 	}
 }

@@ -43,6 +43,9 @@ public class SettingsButtonTests : Play
 		Assert.True(!ses.enabled && !Get<UISprite>("sesAcik").enabled && Get<UISprite>("sesKapali").enabled);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Active("SesBtn"));
+		Run("send Ayarlar OyunuDurdurBaslat");
+		Assert.Equal(0, Time.timeScale);
+		Run("send Ayarlar OyunuDurdurBaslat");
 
 		Load("sehir0");
 		Wait(0.1f);
@@ -57,14 +60,13 @@ public class SettingsButtonTests : Play
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(ses.enabled);
 
-		Run("send Ayarlar OyunuDurdurBaslat");
-		Assert.Equal(1, Time.timeScale);
-		Assert.True(Get<UISprite>("pauseSPR").enabled);
+		Assert.True(Get<UISprite>("pauseSPR").enabled && !Get<UISprite>("playSPR").enabled);
 		Run("send Ayarlar OyunuDurdurBaslat");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Get<UISprite>("playSPR").enabled);
 		Run("send Ayarlar OyunuDurdurBaslat");
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(Get<UISprite>("pauseSPR").enabled);
 		NoExceptions();
 	}
 }

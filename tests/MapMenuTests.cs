@@ -86,6 +86,9 @@ public class IntroTests : Play
 		Wait(1.1f);
 		Assert.Equal("Harita", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("Senaryo"));
+		Load("Senaryo");
+		Wait(0.1f);
+		Assert.Equal("Harita", Application.loadedLevelName);
 		NoExceptions();
 	}
 }
@@ -196,13 +199,13 @@ public class MessageBoxTests : Play
 
 		Time.timeScale = 0;
 		MessageBox.Show("Ok", MessageBoxType.OnlyCancel, AlertType.Info);
-		MessageBox.messageCancel += () => iptal++;
+		MessageBox.messageCancel += () => { iptal++; MessageBox.Show("Ok", MessageBoxType.Wait, AlertType.Stars); };
 		Assert.True(Active("ButtonCancel") && !Active("ButtonOk") && !Active("Icon"));
 		Run("send MessageBox BtnCancel");
 		Assert.Equal(1, iptal);
 		Assert.Equal(1, Time.timeScale);
-
-		MessageBox.Show("Ok", MessageBoxType.Wait, AlertType.Stars);
+		Assert.Equal(MessageBoxType.Wait, MessageBox.messageType);
+		Assert.Equal("popupOpen", Find("MessageBox").animation.lastPlayed);
 		Assert.True(Active("Waiting") && !Active("ButtonCancel"));
 		Assert.Equal("mesaj_icon_yildizlar", Get<UISprite>("Icon").spriteName);
 		MessageBox.Show("Ok", MessageBoxType.OnlyOk, AlertType.Archer);

@@ -74,9 +74,10 @@ public class PanelTests : Play
 		Security.userCristal = 10;
 		Load("sehir0", Returning, ("ilkSehirFethedildi", -1));
 		Wait(0.1f);
-		Oyun.mevcutLevel = 2;
+		Oyun.mevcutLevel = 1;
 		TakeEnemyCastle();
 		Wait(6);
+		Assert.Equal("Level: 2/2", Text("levelLBL"));
 		Assert.Equal("Great victory", Text("zaferLBL"));
 		Assert.Equal("victory", Get<UISprite>("zaferSPR").spriteName);
 		Assert.Equal(2000, Security.userCoin);
@@ -88,7 +89,7 @@ public class PanelTests : Play
 
 		Load("sehir0");
 		Wait(0.1f);
-		Oyun.mevcutLevel = 2;
+		Oyun.mevcutLevel = 1;
 		TakeEnemyCastle();
 		Wait(6);
 		Assert.Equal(2100, Security.userCoin);

@@ -16,6 +16,34 @@ public class WeaponTests : Play
 		Run("send zAna HedefAlaniGizle " + button);
 	}
 
+	/// <summary>A shell from the game's own template, put just above the ground so it goes off at once.</summary>
+	static void Drop(GameObject sablon, float x)
+	{
+		var g = (GameObject)Object.Instantiate(sablon, new Vector3(x, 0.4f, 0), Quaternion.identity);
+		g.SetActive(true);
+		g.collider.enabled = true;
+	}
+
+	[Fact]
+	public void BombsHurtOnlyWithinTheirRadiusAndKillOnce()
+	{
+		Load("sehir0", ("ilkVurus", 1), ("HavanAcik", 1), ("BalonAcik", 1));
+		Wait(0.1f);
+		var yakin = Spawn("DU_01_S", 12).GetComponent<DU_AI>();
+		var uzak = Spawn("DU_01_S", 18).GetComponent<DU_AI>();
+		Drop(Find("havanGulle"), 12);
+		Wait(0.1f);
+		Assert.InRange(yakin.savunmaGucu, 15, 20);
+		Assert.Equal(25, uzak.savunmaGucu);
+
+		yakin.savunmaGucu = 1;
+		Drop(((GameObject)Resources.Load("balon01")).GetComponent<BalonHareket>().gullePRF, yakin.transform.position.x);
+		Wait(2);
+		Assert.True(yakin == null);
+		Assert.Equal(1, Engine.soundLog.Count(s => s.StartsWith("dusmanOlme")));
+		NoExceptions();
+	}
+
 	[Fact]
 	public void BalloonIsAimedPaidAndBombsNearTheTarget()
 	{
